@@ -11,8 +11,8 @@ zones() { printf '%s\n' 'Updating Clickonce PromptingLevel value' "MyComputer : 
   "Internet : $1 -> AuthenticodeRequired" "TrustedSites : Enabled -> Enabled" "UntrustedSites : $2 -> Disabled"; }
 check "job: old values printed, new values set" "$(run "$reg")" "$(zones Disabled Enabled)"
 check "job: second run reads the new values" "$(run "$reg")" "$(zones AuthenticodeRequired Disabled)"
-err=$(run /dev/null/registry 2>&1 >/dev/null); out=$(run /dev/null/registry 2>/dev/null)
-check "error path: message on stderr, no zone line" "$([ -n "$err" ] && [ -z "$out" ] && echo ok)" ok
+out=$(run /dev/null/registry 2>"$reg/err")
+check "error path: message on stderr, no zone line" "$([ -s "$reg/err" ] && [ -z "$out" ] && echo ok)" ok
 rm -rf "$reg"
 echo "$pass passed, $fail failed"
 [ "$fail" = 0 ]
